@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using Xunit;
+
+// The working directory is process-wide, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace AllLaunch.Tests
+{
+    /// <summary>
+    /// Each test runs in a fresh working directory, where the program keeps its files. The
+    /// programs to launch are shell scripts in its "progs" folder: each writes its process id to
+    /// NAME.mark in its working directory and to the shared file "pids", then sleeps.
+    /// </summary>
+    public abstract class FormTestBase : IDisposable
+    {
+        protected readonly string Dir =
+            Path.Combine(Path.GetTempPath(), "AllLaunchTest" + Guid.NewGuid().ToString("N"));
+        private readonly List<Form> m_forms = new List<Form>();
+
+        protected FormTestBase()
+        {
+            Directory.CreateDirectory(Path.Combine(Dir, "progs"));
+            Environment.CurrentDirectory = Dir;
+        }
+
+        public void Dispose()
+        {
+            string pids = Path.Combine(Dir, "progs", "pids");
+            if (File.Exists(pids))
+            {
+                foreach (string pid in File.ReadAllLines(pids))
+                {
+                    try { Process.GetProcessById(int.Parse(pid)).Kill(); }
+                    catch (ArgumentException) { } // already ended
+                    catch (InvalidOperationException) { }
+                }
+            }
+            foreach (Form form in m_forms)
+            {
+                form.Dispose();
+            }
+            Environment.CurrentDirectory = Path.GetTempPath();
+            Directory.Delete(Dir, true);
+        }
+
+        protected string Program(string name)
+        {
+            string path = Path.Combine(Dir, "progs", name + ".sh");
+            File.WriteAllText(path, "#!/bin/sh\necho $$ >> pids\necho $$ > " + name + ".mark\nexec sleep 60\n");
+            Process.Start("chmod", "+x " + path).WaitForExit();
+            return path;
+        }
+
+        protected SoftList Group(string title, params string[] tickedPrograms)
+        {
+            SoftList group = new SoftList();
+            group.Title = title;
+            foreach (string name in tickedPrograms)
+            {
+                group.Add(true, Program(name));
+            }
+            return group;
+        }
+
+        /// <summary>Waits up to the given time for a program's mark; returns its process id, or 0.</summary>
+        protected int Started(string name, int milliseconds = 5000)
+        {
+            string mark = Path.Combine(Dir, "progs", name + ".mark");
+            for (int waited = 0; waited < milliseconds; waited += 50)
+            {
+                if (File.Exists(mark) && File.ReadAllText(mark).EndsWith("\n"))
+                {
+                    return int.Parse(File.ReadAllText(mark));
+                }
+                Thread.Sleep(50);
+            }
+            return 0;
+        }
+
+        /// <summary>Writes SoftManage.xml through FormMain's own save, as the soft-management OK does.</summary>
+        protected void SaveSoft(params SoftList[] groups)
+        {
+            using (FormMain form = new FormMain())
+            {
+                Set(form, "m_softListMain", new List<SoftList>(groups));
+                Call(form, "SaveSoftXmlFile", Get(form, "XML_SOFT_PATH"));
+            }
+        }
+
+        protected void SaveConfig(Config config)
+        {
+            using (XmlTextWriter writer = new XmlTextWriter(Path.Combine(Dir, "Config.xml"), Encoding.UTF8))
+            {
+                config.GetXmlTextWriter(writer);
+            }
+        }
+
+        protected Config LoadConfig()
+        {
+            Config config = new Config();
+            using (XmlTextReader reader = new XmlTextReader(Path.Combine(Dir, "Config.xml")))
+            {
+                config.SetXmlTextReader(reader);
+            }
+            return config;
+        }
+
+        protected T Show<T>(T form) where T : Form
+        {
+            m_forms.Add(form);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        protected static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>A menu item of the main menu, or else of the tray menu.</summary>
+        protected static ToolStripMenuItem MenuItem(FormMain form, string name)
+        {
+            ToolStripItem[] found = form.MainMenuStrip.Items.Find(name, true);
+            if (found.Length == 0)
+            {
+                found = ((NotifyIcon)Get(form, "notifyIcon")).ContextMenuStrip.Items.Find(name, true);
+            }
+            return (ToolStripMenuItem)found[0];
+        }
+
+        protected static object Get(object target, string field)
+        {
+            return Field(target, field).GetValue(target);
+        }
+
+        protected static void Set(object target, string field, object value)
+        {
+            Field(target, field).SetValue(target, value);
+        }
+
+        protected static object Call(object target, string method, params object[] args)
+        {
+            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(target, args);
+        }
+
+        private static FieldInfo Field(object target, string field)
+        {
+            return target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance);
+        }
+    }
+}
