@@ -92,10 +92,11 @@ namespace AllLaunch
                 LoadSoftXmlFile(XML_SOFT_PATH);
                 RenewDispTitle(m_config.TitleIndex);
             }
-            else
+            if (0 >= m_softListMain.Count)
             {
-                // Without SoftManage.xml everything starts empty but non-null, so the loops over
-                // items, processes and menu items run zero times.
+                // Without a group (no SoftManage.xml, or one that yields none) everything starts
+                // empty but non-null, so the loops over items, processes and menu items run zero
+                // times.
                 m_softList = new SoftList();
                 m_aryProcess = new Process[0];
                 m_arySoftMenuItem = new ToolStripMenuItem[0];
@@ -208,7 +209,7 @@ namespace AllLaunch
                 // Each pass asks a fresh SoftList to read its own group from the shared reader; a
                 // false return ends the loop, so a file with fewer groups simply yields fewer
                 // entries and an empty file leaves m_softListMain empty.
-                while (m_softListMain.Count <= TITLE_MAX)
+                while (m_softListMain.Count < TITLE_MAX)
                 {
                     SoftList editSoftList = new SoftList();
                     if (!editSoftList.SetXmlTextReader(textReader))

@@ -92,8 +92,8 @@ public class SoftList
     }
 
     /// <summary>
-    /// Returns true if at least one element was read; stops at the first end tag, which for a group
-    /// with items is the end of a FileName, not of SoftManage.
+    /// Returns true if at least one element was read; stops at the end of the group, which is its
+    /// first end tag (SoftItem reads each FileName through its own end tag) or its empty start tag.
     /// </summary>
     public bool SetXmlTextReader(XmlTextReader reader)
     {
@@ -104,7 +104,12 @@ public class SoftList
             {
                 case XmlNodeType.Element:
                     count = true;
+                    bool emptyGroup = reader.IsEmptyElement && XML_ELEMENT == reader.Name;
                     SetVariableByElementName(reader.Name, reader);
+                    if (emptyGroup)
+                    {
+                        return count;
+                    }
                     break;
                 case XmlNodeType.EndElement:
                     return count;

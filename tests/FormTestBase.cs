@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -80,7 +79,7 @@ namespace AllLaunch.Tests
                 {
                     return int.Parse(File.ReadAllText(mark));
                 }
-                Thread.Sleep(50);
+                System.Threading.Thread.Sleep(50);
             }
             return 0;
         }
@@ -119,6 +118,29 @@ namespace AllLaunch.Tests
             form.Show();
             Application.DoEvents();
             return form;
+        }
+
+        /// <summary>
+        /// Gives the next message box the given answer from a timer that ticks in the box's own
+        /// modal loop, so a path that reports or asks does not wait for a click.
+        /// </summary>
+        protected static void AnswerMessageBox(DialogResult answer)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 100;
+            timer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.Modal)
+                    {
+                        timer.Dispose();
+                        form.DialogResult = answer;
+                        return;
+                    }
+                }
+            };
+            timer.Start();
         }
 
         protected static T Find<T>(Control form, string name) where T : Control
