@@ -619,8 +619,9 @@ namespace AllLaunch
         {
             if (FormWindowState.Minimized == WindowState)
             {
-                // Without the tray option a minimized window just stays on the taskbar.
-                if (m_config.TaskTray)
+                // Without the tray option a minimized window just stays on the taskbar. A window
+                // already in the tray is left there, as it is shown again still minimized.
+                if (m_config.TaskTray && !notifyIcon.Visible)
                 {
                     Visible = false;
                     notifyIcon.Visible = true;
@@ -777,9 +778,10 @@ namespace AllLaunch
                 // 起動時タスクトレイ起動
                 if (m_config.StartUpTray)
                 {
-                    // Setting Minimized here raises Resize, and FormMain_Resize then hides the
-                    // form into the tray because TaskTray is on.
-                    WindowState = FormWindowState.Minimized;
+                    // Setting Minimized raises Resize, and FormMain_Resize then hides the form into
+                    // the tray because TaskTray is on. It is posted to run once the window is on
+                    // the screen, as Mono maps the window normal after Shown.
+                    BeginInvoke(new MethodInvoker(delegate { WindowState = FormWindowState.Minimized; }));
                 }
             }
         }
