@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -21,6 +23,125 @@ namespace AllLaunch.Tests
             ToolStripItem[] programs = MenuItem(form, "SoftStripMenuItem").DropDownItems.Cast<ToolStripItem>().ToArray();
             Assert.Equal(new[] { "b1.sh", "b2.sh" }, programs.Select(item => item.Text));
             Assert.All(programs, item => Assert.NotNull(item.Image));
+        }
+
+        [Fact]
+        public void LaunchStartsTickedProgramsOfCurrentGroupOnce()
+        {
+            SoftList current = Group("A", "a");
+            current.Add(false, Program("unticked"));
+            SaveSoft(current, Group("B", "b"));
+            FormMain form = Show(new FormMain());
+            Button launch = Find<Button>(form, "buttonLaunch");
+
+            launch.PerformClick();
+            // The mark lands in the program's own folder, its working directory.
+            Assert.NotEqual(0, Started("a"));
+            launch.PerformClick();
+            System.Threading.Thread.Sleep(1000);
+
+            Assert.Single(Launched());
+        }
+
+        [Fact]
+        public void EndClosesLaunchedPrograms()
+        {
+            SaveSoft(Group("A", "a", "b"));
+            FormMain form = Show(new FormMain());
+            Find<Button>(form, "buttonLaunch").PerformClick();
+            Process a = Process.GetProcessById(Started("a"));
+            Process b = Process.GetProcessById(Started("b"));
+
+            Find<Button>(form, "buttonExit").PerformClick();
+
+            Assert.True(a.WaitForExit(5000));
+            Assert.True(b.WaitForExit(5000));
+        }
+
+        [Fact]
+        public void ChoosingAnotherGroupMakesItCurrent()
+        {
+            SaveSoft(Group("A", "a"), Group("B", "b"));
+            FormMain form = Show(new FormMain());
+            ComboBox combo = Find<ComboBox>(form, "comboTitle");
+
+            combo.SelectedIndex = 1;
+            // SelectionChangeCommitted is raised only by a user's choice.
+            Call(form, "comboTitle_SelectedIndexCommitted", combo, EventArgs.Empty);
+            Find<Button>(form, "buttonLaunch").PerformClick();
+
+            Assert.NotEqual(0, Started("b"));
+            Assert.Equal("B", MenuItem(form, "CMenuTitle").Text);
+            Assert.Equal(new[] { "b.sh" }, MenuItem(form, "SoftStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
+            Assert.Equal(1, ((Config)Get(form, "m_config")).TitleIndex);
+        }
+
+        [Fact]
+        public void SoftMenuItemLaunchesJustThatProgramAndShowsItChecked()
+        {
+            SaveSoft(Group("A", "a", "b"));
+            FormMain form = Show(new FormMain());
+            ToolStripMenuItem soft = MenuItem(form, "SoftStripMenuItem");
+
+            soft.DropDownItems[1].PerformClick();
+            Assert.NotEqual(0, Started("b"));
+            soft.ShowDropDown();
+
+            Assert.Single(Launched());
+            Assert.Equal(new[] { false, true }, soft.DropDownItems.Cast<ToolStripMenuItem>().Select(item => item.Checked));
+        }
+
+        [Fact]
+        public void MinimizingWithTraySettingMovesProgramsIntoTray()
+        {
+            SaveSoft(Group("A", "a"));
+            SaveConfig(new Config { TaskTray = true });
+            FormMain form = Show(new FormMain());
+            NotifyIcon tray = (NotifyIcon)Get(form, "notifyIcon");
+            ToolStripMenuItem soft = MenuItem(form, "SoftStripMenuItem");
+            ToolStripMenuItem trayTitle = MenuItem(form, "CMenuTitle");
+
+            form.WindowState = FormWindowState.Minimized;
+            WaitUntil(() => !form.Visible);
+            Assert.True(tray.Visible);
+            Assert.Equal("a.sh", trayTitle.DropDownItems.Cast<ToolStripItem>().Single().Text);
+
+            // NotifyIcon has no way to raise its double-click from code.
+            Call(form, "notifyIcon_DoubleClick", tray, EventArgs.Empty);
+            WaitUntil(() => form.Visible && form.WindowState == FormWindowState.Normal);
+            Assert.True(form.Visible);
+            Assert.Equal(FormWindowState.Normal, form.WindowState);
+            Assert.False(tray.Visible);
+            Assert.Equal("a.sh", soft.DropDownItems.Cast<ToolStripItem>().Single().Text);
+        }
+
+        [Fact]
+        public void StartUpOptionsLaunchTheGroupAndStartInTray()
+        {
+            SaveSoft(Group("A", "a"));
+            SaveConfig(new Config { StartUpLaunch = true, TaskTray = true, StartUpTray = true });
+
+            FormMain form = Show(new FormMain());
+
+            Assert.NotEqual(0, Started("a"));
+            WaitUntil(() => !form.Visible);
+            Assert.False(form.Visible);
+        }
+
+        [Fact]
+        public void ExitMenuClosesAndSavesConfig()
+        {
+            SaveSoft(Group("A"), Group("B"));
+            SaveConfig(new Config { TitleIndex = 1, Kill = true });
+            FormMain form = Show(new FormMain());
+            File.Delete(Path.Combine(Dir, "Config.xml"));
+
+            MenuItem(form, "MenuExit").PerformClick();
+
+            Assert.True(form.IsDisposed);
+            Config saved = LoadConfig();
+            Assert.Equal(1, saved.TitleIndex);
+            Assert.True(saved.Kill);
         }
 
         [Fact]

@@ -32,15 +32,11 @@ namespace AllLaunch.Tests
 
         public void Dispose()
         {
-            string pids = Path.Combine(Dir, "progs", "pids");
-            if (File.Exists(pids))
+            foreach (string pid in Launched())
             {
-                foreach (string pid in File.ReadAllLines(pids))
-                {
-                    try { Process.GetProcessById(int.Parse(pid)).Kill(); }
-                    catch (ArgumentException) { } // already ended
-                    catch (InvalidOperationException) { }
-                }
+                try { Process.GetProcessById(int.Parse(pid)).Kill(); }
+                catch (ArgumentException) { } // already ended
+                catch (InvalidOperationException) { }
             }
             foreach (Form form in m_forms)
             {
@@ -73,15 +69,25 @@ namespace AllLaunch.Tests
         protected int Started(string name, int milliseconds = 5000)
         {
             string mark = Path.Combine(Dir, "progs", name + ".mark");
-            for (int waited = 0; waited < milliseconds; waited += 50)
+            WaitUntil(() => File.Exists(mark) && File.ReadAllText(mark).EndsWith("\n"), milliseconds);
+            return File.Exists(mark) ? int.Parse(File.ReadAllText(mark)) : 0;
+        }
+
+        /// <summary>The process ids of every program started so far, in order.</summary>
+        protected string[] Launched()
+        {
+            string pids = Path.Combine(Dir, "progs", "pids");
+            return File.Exists(pids) ? File.ReadAllLines(pids) : new string[0];
+        }
+
+        /// <summary>Lets the forms handle their events until the condition holds or the time is up.</summary>
+        protected static void WaitUntil(Func<bool> condition, int milliseconds = 5000)
+        {
+            for (int waited = 0; !condition() && waited < milliseconds; waited += 50)
             {
-                if (File.Exists(mark) && File.ReadAllText(mark).EndsWith("\n"))
-                {
-                    return int.Parse(File.ReadAllText(mark));
-                }
+                Application.DoEvents();
                 System.Threading.Thread.Sleep(50);
             }
-            return 0;
         }
 
         /// <summary>Writes SoftManage.xml through FormMain's own save, as the soft-management OK does.</summary>
@@ -148,15 +154,10 @@ namespace AllLaunch.Tests
             return (T)form.Controls.Find(name, true)[0];
         }
 
-        /// <summary>A menu item of the main menu, or else of the tray menu.</summary>
+        /// <summary>A menu item of the main menu or the tray menu, by its field's name.</summary>
         protected static ToolStripMenuItem MenuItem(FormMain form, string name)
         {
-            ToolStripItem[] found = form.MainMenuStrip.Items.Find(name, true);
-            if (found.Length == 0)
-            {
-                found = ((NotifyIcon)Get(form, "notifyIcon")).ContextMenuStrip.Items.Find(name, true);
-            }
-            return (ToolStripMenuItem)found[0];
+            return (ToolStripMenuItem)Get(form, name);
         }
 
         protected static object Get(object target, string field)
