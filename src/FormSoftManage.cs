@@ -192,6 +192,7 @@ public class FormSoftManage : Form
         {
             checkedList.Items.Add(Path.GetFileName(item.fileName), item.launchFlag);
         }
+        UpdateButtonEnabled();
     }
 
     // "削除"

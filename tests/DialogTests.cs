@@ -25,6 +25,7 @@ namespace AllLaunch.Tests
             Find<Button>(dialog, "buttonDeleteSoft").PerformClick();
             programs.SetItemChecked(1, false);
             addTitle.PerformClick();
+            Assert.False(Find<Button>(dialog, "buttonDeleteSoft").Enabled);
             addTitle.PerformClick();
             Assert.False(addTitle.Enabled);
             AnswerMessageBox(DialogResult.Yes);
