@@ -65,11 +65,11 @@ namespace AllLaunch.Tests
             return group;
         }
 
-        /// <summary>Waits up to the given time for a program's mark; returns its process id, or 0.</summary>
-        protected int Started(string name, int milliseconds = 5000)
+        /// <summary>Waits for a program's mark; returns its process id, or 0 when it did not start.</summary>
+        protected int Started(string name)
         {
             string mark = Path.Combine(Dir, "progs", name + ".mark");
-            WaitUntil(() => File.Exists(mark) && File.ReadAllText(mark).EndsWith("\n"), milliseconds);
+            WaitUntil(() => File.Exists(mark) && File.ReadAllText(mark).EndsWith("\n"));
             return File.Exists(mark) ? int.Parse(File.ReadAllText(mark)) : 0;
         }
 
