@@ -625,10 +625,11 @@ namespace AllLaunch
                 {
                     Visible = false;
                     notifyIcon.Visible = true;
-                    // Adding each item to the tray title menu moves it out of the main Soft menu,
-                    // since a menu item can have only one owner.
+                    // Each item is taken out of the main Soft menu before it is added to the tray
+                    // title menu: Mono's Add leaves it in the menu that held it.
                     foreach (ToolStripMenuItem menuItem in m_arySoftMenuItem)
                     {
+                        SoftStripMenuItem.DropDownItems.Remove(menuItem);
                         CMenuTitle.DropDownItems.Add(menuItem);
                     }
                 }
@@ -695,6 +696,7 @@ namespace AllLaunch
             // the window went to the tray.
             foreach (ToolStripMenuItem menuItem in m_arySoftMenuItem)
             {
+                CMenuTitle.DropDownItems.Remove(menuItem);
                 SoftStripMenuItem.DropDownItems.Add(menuItem);
             }
             WindowState = FormWindowState.Normal;

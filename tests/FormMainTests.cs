@@ -105,6 +105,7 @@ namespace AllLaunch.Tests
             WaitUntil(() => !form.Visible);
             Assert.True(tray.Visible);
             Assert.Equal("a.sh", trayTitle.DropDownItems.Cast<ToolStripItem>().Single().Text);
+            Assert.Empty(soft.DropDownItems);
 
             // NotifyIcon has no way to raise its double-click from code.
             Call(form, "notifyIcon_DoubleClick", tray, EventArgs.Empty);
@@ -112,7 +113,8 @@ namespace AllLaunch.Tests
             Assert.True(form.Visible);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
             Assert.False(tray.Visible);
-            Assert.Equal("a.sh", soft.DropDownItems.Cast<ToolStripItem>().Single().Text);
+            Assert.Equal(soft, soft.DropDownItems.Cast<ToolStripItem>().Single().OwnerItem);
+            Assert.Empty(trayTitle.DropDownItems);
         }
 
         [Fact]
