@@ -113,7 +113,9 @@ namespace AllLaunch.Tests
             Assert.True(form.Visible);
             Assert.Equal(FormWindowState.Normal, form.WindowState);
             Assert.False(tray.Visible);
-            Assert.Equal(soft, soft.DropDownItems.Cast<ToolStripItem>().Single().OwnerItem);
+            ToolStripItem program = soft.DropDownItems.Cast<ToolStripItem>().Single();
+            Assert.Equal("a.sh", program.Text);
+            Assert.Equal(soft, program.OwnerItem);
             Assert.Empty(trayTitle.DropDownItems);
         }
 
