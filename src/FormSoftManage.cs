@@ -52,9 +52,9 @@ public class FormSoftManage : Form
         InitializeComponent();
         m_softListMain = inSoftList;
 
-        // An empty list still gets one blank combo entry so SelectedIndex can be set and the
-        // SelectedIndexChanged handler binds m_softList; without it m_softList stays null and
-        // every handler would fail.
+        // An empty list still gets one blank group and combo entry so SelectedIndex can be set
+        // and the SelectedIndexChanged handler binds m_softList; without them m_softList stays
+        // null and every handler would fail.
         if (0 < m_softListMain.Count)
         {
             foreach (SoftList sl in m_softListMain)
@@ -67,6 +67,7 @@ public class FormSoftManage : Form
         }
         else
         {
+            m_softListMain.Add(new SoftList());
             comboTitle.Items.Add("");
             comboTitle.SelectedIndex = 0;
         }
@@ -92,6 +93,7 @@ public class FormSoftManage : Form
             m_softList.Add(true, dlg.FileName);
             checkedList.Items.Add(Path.GetFileName(dlg.FileName), true);
         }
+        dlg.Dispose();
         UpdateButtonEnabled();
     }
     // 削除

@@ -14,6 +14,8 @@ namespace AllLaunch.Tests
         [Fact]
         public void SoftManageEditsGroupsAndProgramsThatComeBackAfterSave()
         {
+            // Opened with no group, it starts one for the programs to go in.
+            Assert.Single(Show(new FormSoftManage(new List<SoftList>(), 0)).SoftList);
             SaveSoft(Group("A", "a1", "a2", "a3"));
             FormMain main = Show(new FormMain());
             List<SoftList> copy = ((List<SoftList>)Get(main, "m_softListMain")).Select(group => group.Clone()).ToList();
