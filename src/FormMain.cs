@@ -279,8 +279,9 @@ namespace AllLaunch
             foreach (SoftItem editSoftItem in m_softList)
             {
                 // メニューアイテム生成
+                // A program deleted since the load is still listed, without an icon.
                 m_arySoftMenuItem[nIndex] = new ToolStripMenuItem(Path.GetFileName(editSoftItem.fileName),
-                    Icon.ExtractAssociatedIcon(editSoftItem.fileName).ToBitmap(),
+                    File.Exists(editSoftItem.fileName) ? Icon.ExtractAssociatedIcon(editSoftItem.fileName).ToBitmap() : null,
                     new EventHandler(SoftStripMenuItem_Click));
                 // The Tag holds the item's position in m_softList; the click handlers cast it back
                 // to int and use it as the index into both m_softList and m_aryProcess.

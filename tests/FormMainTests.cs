@@ -61,9 +61,11 @@ namespace AllLaunch.Tests
         [Fact]
         public void ChoosingAnotherGroupMakesItCurrent()
         {
-            SaveSoft(Group("A", "a"), Group("B", "b"));
+            SaveSoft(Group("A", "a"), Group("B", "b", "gone"));
             FormMain form = Show(new FormMain());
             ComboBox combo = Find<ComboBox>(form, "comboTitle");
+            // A program deleted since the start stays listed, without its icon.
+            File.Delete(Path.Combine(Dir, "progs", "gone.sh"));
 
             combo.SelectedIndex = 1;
             // SelectionChangeCommitted is raised only by a user's choice.
@@ -72,7 +74,7 @@ namespace AllLaunch.Tests
 
             Assert.NotEqual(0, Started("b"));
             Assert.Equal("B", MenuItem(form, "CMenuTitle").Text);
-            Assert.Equal(new[] { "b.sh" }, MenuItem(form, "SoftStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
+            Assert.Equal(new[] { "b.sh", "gone.sh" }, MenuItem(form, "SoftStripMenuItem").DropDownItems.Cast<ToolStripItem>().Select(item => item.Text));
             Assert.Equal(1, ((Config)Get(form, "m_config")).TitleIndex);
         }
 
