@@ -361,9 +361,16 @@ namespace AllLaunch
             if (processSoft == null) return;
             if (processSoft.HasExited) return;
             // アイドル状態になったら最小化する
-            if (processSoft.WaitForInputIdle(5000))
+            try
             {
-                ShowWindow(processSoft.MainWindowHandle, SW_MINIMIZE);
+                if (processSoft.WaitForInputIdle(5000))
+                {
+                    ShowWindow(processSoft.MainWindowHandle, SW_MINIMIZE);
+                }
+            }
+            catch (InvalidOperationException)
+            {
+                // ウィンドウを持たないソフトは無視する
             }
         }
 
@@ -436,12 +443,19 @@ namespace AllLaunch
                 if (editSoftProcess != null && !(editSoftProcess.HasExited))
                 {
                     // アイドル状態になるまで待つ
-                    if (editSoftProcess.WaitForInputIdle(5000))
+                    try
                     {
-                        // 実際のコントロールを強制的に表示
-                        ShowWindow(editSoftProcess.MainWindowHandle, SW_NORMAL);
-                        // コントロールをアクティブにする
-                        SetForegroundWindow(editSoftProcess.MainWindowHandle);
+                        if (editSoftProcess.WaitForInputIdle(5000))
+                        {
+                            // 実際のコントロールを強制的に表示
+                            ShowWindow(editSoftProcess.MainWindowHandle, SW_NORMAL);
+                            // コントロールをアクティブにする
+                            SetForegroundWindow(editSoftProcess.MainWindowHandle);
+                        }
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // ウィンドウを持たないソフトは無視する
                     }
                 }
             }
