@@ -9,7 +9,7 @@ namespace AllLaunch {
 
         public const int MAX_LIST_NUM = 10;
         public const int MAX_TITLE_NUM = 3;
-        public const int MAX_WAIT_IDEL = 5000;
+        public const int MAX_WAIT_IDLE = 5000;
 
         /// <summary>
         /// The file names begin with a backslash so they can be appended directly to a directory

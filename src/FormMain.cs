@@ -61,16 +61,12 @@ namespace AllLaunch
         private Process[] m_aryProcess;
         private SoftList m_softList;
         /// <summary>
-        /// TITLE_MAX only sets the list's starting capacity here; the limit itself is checked in
-        /// LoadSoftXmlFile.
+        /// APL.MAX_TITLE_NUM only sets the list's starting capacity here; the limit itself is
+        /// checked in LoadSoftXmlFile.
         /// </summary>
-        private List<SoftList> m_softListMain = new List<SoftList>(TITLE_MAX);
+        private List<SoftList> m_softListMain = new List<SoftList>(APL.MAX_TITLE_NUM);
         private ToolStripMenuItem[] m_arySoftMenuItem = null;
         private Config m_config = new Config();
-
-        // 起動処理に関する定数
-        private const int TITLE_MAX = 3; // タイトル最大数
-
 
         /// <summary>
         /// コンストラクタ（メインフォーム初期化）
@@ -209,7 +205,7 @@ namespace AllLaunch
                 // Each pass asks a fresh SoftList to read its own group from the shared reader; a
                 // false return ends the loop, so a file with fewer groups simply yields fewer
                 // entries and an empty file leaves m_softListMain empty.
-                while (m_softListMain.Count < TITLE_MAX)
+                while (m_softListMain.Count < APL.MAX_TITLE_NUM)
                 {
                     SoftList editSoftList = new SoftList();
                     if (!editSoftList.SetXmlTextReader(textReader))
@@ -363,7 +359,7 @@ namespace AllLaunch
             // アイドル状態になったら最小化する
             try
             {
-                if (processSoft.WaitForInputIdle(5000))
+                if (processSoft.WaitForInputIdle(APL.MAX_WAIT_IDLE))
                 {
                     ShowWindow(processSoft.MainWindowHandle, SW_MINIMIZE);
                 }
@@ -445,7 +441,7 @@ namespace AllLaunch
                     // アイドル状態になるまで待つ
                     try
                     {
-                        if (editSoftProcess.WaitForInputIdle(5000))
+                        if (editSoftProcess.WaitForInputIdle(APL.MAX_WAIT_IDLE))
                         {
                             // 実際のコントロールを強制的に表示
                             ShowWindow(editSoftProcess.MainWindowHandle, SW_NORMAL);

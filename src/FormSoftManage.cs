@@ -37,7 +37,7 @@ public class FormSoftManage : Form
     public FormSoftManage()
     {
         InitializeComponent();
-        m_softListMain = new List<SoftList>(3);
+        m_softListMain = new List<SoftList>(APL.MAX_TITLE_NUM);
         m_softListMain.Add(new SoftList());
 
         // Setting SelectedIndex here fires comboTitle_SelectedIndexChanged, which sets m_softList
@@ -78,7 +78,7 @@ public class FormSoftManage : Form
     private void UpdateButtonEnabled()
     {
         // Caps each group at ten programs by disabling the add button once the list holds ten.
-        buttonEntrySoft.Enabled = (10 > checkedList.Items.Count);
+        buttonEntrySoft.Enabled = (APL.MAX_LIST_NUM > checkedList.Items.Count);
         buttonDeleteSoft.Enabled = (0 < checkedList.Items.Count);
     }
 
@@ -182,7 +182,7 @@ public class FormSoftManage : Form
         m_titleSelectedIndex = comboTitle.SelectedIndex;
 
         // At most three groups, and the last one can never be removed.
-        buttonAddTitle.Enabled = (3 > comboTitle.Items.Count);
+        buttonAddTitle.Enabled = (APL.MAX_TITLE_NUM > comboTitle.Items.Count);
         buttonRemoveTitle.Enabled = (1 < comboTitle.Items.Count);
 
         // Rebinding m_softList here is the only place the current group changes, so every other

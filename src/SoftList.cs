@@ -78,7 +78,7 @@ public class SoftList
     private const string XML_ELEMENT = "SoftManage";
     private const string XML_ATTRIBUTE = "Title";
     private string m_title = "";
-    private List<SoftItem> m_items = new List<SoftItem>(10);
+    private List<SoftItem> m_items = new List<SoftItem>(APL.MAX_LIST_NUM);
 
     public void GetXmlTextWriter(XmlTextWriter writer)
     {
