@@ -54,9 +54,9 @@ namespace AllLaunch
         /// Both paths depend on the current directory at startup, not on where the executable lies.
         /// </summary>
         private string XML_SOFT_PATH =
-            System.Environment.CurrentDirectory + @"\SoftManage.xml";
+            System.Environment.CurrentDirectory + APL.XML_SOFT_NAME;
         private string XML_CONFIG_PATH =
-            System.Environment.CurrentDirectory + @"\Config.xml";
+            System.Environment.CurrentDirectory + APL.XML_CONFIG_NAME;
         private string XML_SOFT_ELEMENT = "AllLaunch";
         private Process[] m_aryProcess;
         private SoftList m_softList;
