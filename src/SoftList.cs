@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
 
@@ -36,13 +35,13 @@ public class SoftList
     }
     public SoftList Clone()
     {
-        SoftList newItem = new SoftList();
-        newItem.Title = String.Copy(m_title);
+        SoftList newList = new SoftList();
+        newList.Title = String.Copy(m_title);
         foreach (SoftItem item in m_items)
         {
-            newItem.Add(item.launchFlag, item.fileName);
+            newList.Add(item.launchFlag, item.fileName);
         }
-        return newItem;
+        return newList;
     }
 
     public void SetLaunchFlag(int index, bool flag)
@@ -97,25 +96,25 @@ public class SoftList
     /// </summary>
     public bool SetXmlTextReader(XmlTextReader reader)
     {
-        bool count = false;
+        bool elementRead = false;
         while (reader.Read())
         {
             switch (reader.NodeType)
             {
                 case XmlNodeType.Element:
-                    count = true;
+                    elementRead = true;
                     bool emptyGroup = reader.IsEmptyElement && XML_ELEMENT == reader.Name;
                     SetVariableByElementName(reader.Name, reader);
                     if (emptyGroup)
                     {
-                        return count;
+                        return elementRead;
                     }
                     break;
                 case XmlNodeType.EndElement:
-                    return count;
+                    return elementRead;
             }
         }
-        return count;
+        return elementRead;
     }
 
     private void SetVariableByElementName(string elementName, XmlTextReader reader)
