@@ -12,7 +12,7 @@ public class FormSoftManage : Form
     public List<SoftList> SoftList { get { return m_softListMain; } }
     public int TitleIndex { get { return m_titleSelectedIndex; } }
 
-    public const int MAX_TITLE_BYTE = 28;
+    public const int MAX_TITLE_LENGTH = 28;
 
     private List<SoftList> m_softListMain;
     private SoftList m_softList;
@@ -261,7 +261,7 @@ public class FormSoftManage : Form
         // 
         this.comboTitle.FormattingEnabled = true;
         this.comboTitle.Location = new Point(13, 13);
-        this.comboTitle.MaxLength = MAX_TITLE_BYTE;
+        this.comboTitle.MaxLength = MAX_TITLE_LENGTH;
         this.comboTitle.Name = "comboTitle";
         this.comboTitle.Size = new Size(152, 20);
         this.comboTitle.TabIndex = 2;
