@@ -98,10 +98,9 @@ namespace AllLaunch {
                 case XML_TOP_FRONT:
                     this.TopFront = bool.Parse(value);
                     break;
-                case XML_TASK_TRAY: {
-                        this.TaskTray = bool.Parse(value);
-                        break;
-                    }
+                case XML_TASK_TRAY:
+                    this.TaskTray = bool.Parse(value);
+                    break;
                 case XML_START_UP_TRAY:
                     this.StartUpTray = bool.Parse(value);
                     break;
